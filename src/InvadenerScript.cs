@@ -40,6 +40,7 @@ public class InvadenerScript : MonoBehaviour {
 
     public void notifyBulletCollision()
     {
+        m_wave.m_invadenerList.Remove(this);
         m_wave.notifyInvaderDeath();
         this.gameObject.SetActive(false);
     }

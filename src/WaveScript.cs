@@ -43,8 +43,8 @@ public class WaveScript : MonoBehaviour
         m_offset += m_speed * Time.deltaTime;
 
         m_timer += Time.deltaTime;
-        // Every 2 seconds the first registered invader asks the pool for a bullet.
-        if (m_timer > 2.0f)
+        // Every 2 seconds the first invader not yet hit asks the pool for a bullet.
+        if (m_timer > 2.0f && m_invadenerList.Count > 0)
         {
             m_timer = 0.0f;
             m_bulletManager.spawnBullet(m_invadenerList[0]);

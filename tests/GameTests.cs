@@ -158,6 +158,9 @@ public class GameTests
         }
         play("wait 0.1");
         Assert.Equal("GameScreen", level());
+        // The wave fires from the invader still in play, at 4 by 2 s, not from a hit one.
+        play("wait 2");
+        Assert.Equal(4f, all("InvaderBullet").Single(bullet => bullet.activeSelf).transform.position.x, 0.1f);
         invaders[invaders.Length - 1].notifyBulletCollision();
         play("wait 0.1");
         Assert.Equal("Results", level());
