@@ -15,9 +15,9 @@ public class InvadenerBulletManagerScript : MonoBehaviour {
         m_freeBulletScriptList = new List<InvadenerBulletScript>(transform.childCount);
 	}
 
-    public void registerBullet(InvadenerBulletScript invadener)
+    public void registerBullet(InvadenerBulletScript bullet)
     {
-        m_freeBulletScriptList.Add(invadener);
+        m_freeBulletScriptList.Add(bullet);
     }
 	
 	void Start () {
