@@ -5,10 +5,9 @@ public class InvadenerBulletScript : MonoBehaviour {
     private InvadenerBulletManagerScript m_manager;
 	// Use this for initialization
 	void Awake () {
-        Transform parentTransform = transform.parent;
         // The pool is found on the parent. Without one, the bullet never registers, and the pool
         // cannot hand it out.
-        m_manager = parentTransform.GetComponent<InvadenerBulletManagerScript>();
+        m_manager = transform.parent.GetComponent<InvadenerBulletManagerScript>();
         if (m_manager != null)
         {
             m_manager.registerBullet(this);
